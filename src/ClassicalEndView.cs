@@ -5,6 +5,7 @@ using BlackHole.Global;
 using BlackHole.Managers;
 using BlackHole.Tools;
 using ZallaVexFramework.Log;
+using ZallaVexFramework.UI;
 using QFramework;
 using UnityEngine;
 using UnityEngine.UI;

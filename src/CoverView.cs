@@ -1,5 +1,4 @@
 using System;
-using BlackHole.Infomation;
 using BlackHole.Managers;
 using ZallaVexFramework.Components;
 using ZallaVexFramework.UI;

@@ -1,6 +1,5 @@
-using BlackHole.Config;
 using ZallaVexFramework.Ioc;
-using welvabex;
+using lygame;
 using UnityEngine;
 using UnityEngine.UI;
 

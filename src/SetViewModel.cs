@@ -1,7 +1,7 @@
 using BlackHole.Global;
 using BlackHole.Managers;
 using ZallaVexFramework.UI;
-using welvabex;
+using lygame;
 using QFramework;
 
 /// <summary>

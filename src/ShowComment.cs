@@ -47,7 +47,7 @@ public class ShowComment : UGUIPanel
 
     public override void Hide(System.Action action)
     {
-        ActiveSelf = true;
+        ActiveSelf = false;
     }
 
     /// <summary>
@@ -55,7 +55,7 @@ public class ShowComment : UGUIPanel
     /// </summary>
     public override void Show(System.Action action)
     {
-        ActiveSelf = false;
+        ActiveSelf = true;
         m_instacne = this;
     }
 

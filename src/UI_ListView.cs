@@ -4,7 +4,7 @@ using BlackHole.Global;
 using BlackHole.Managers;
 using ZallaVexFramework.Ioc;
 using ZallaVexFramework.UI;
-using welvabex;
+using lygame;
 using QFramework;
 using UnityEngine;
 using UnityEngine.UI;
@@ -72,7 +72,7 @@ public  class ListView:UGUIPanel
         // list.
         gameRankUserInfo.rank_id = GameRank.GetSelfRankId();
         GameUserInfo U =  GameRank.GetSelfInfo(); 
-        gameRankUserInfo.score=WelvaBexRank.getSelfRankScore(AppConst.mode_id, "all");
+        gameRankUserInfo.score=LyGameRank.getSelfRankScore(AppConst.mode_id, "all");
         gameRankUserInfo.user_name = U.user_name;
         gameRankUserInfo.head_id = U.head_id;
         

@@ -22,7 +22,7 @@ namespace BlackHole.Car
             agent.obstacleAvoidanceType = ObstacleAvoidanceType.NoObstacleAvoidance;
             // The GameObject name must be a CarData key, which holds only once the spawner has
             // renamed it.
-            agent.speed = Singleton<DataManager>.Instance.CarData[name].Speed;
+            agent.speed = (float)Singleton<DataManager>.Instance.CarData[name].Speed;
         }
 
         private void Update()

@@ -200,7 +200,9 @@ namespace BlackHole.Managers
         /// </summary>
         public void SpawnPlayer(SceneType type)
 		{
-			// BattlePlayer spawns nothing, so a Battle round shares an empty list.
+			// BattlePlayer spawns nothing, so a Battle round shares an empty list. A reload (Continue) spawns
+			// anew, so the names of the last round are free again.
+			usedName.Clear();
 			switch (type)
 			{
 				case SceneType.Single:

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using BlackHole.Global;
-using BlackHole.Infomation;
 using LitJson;
 using UnityEngine;
 
