@@ -154,12 +154,24 @@ namespace UnityEngine
         {
             if (!types.TryGetValue(typeName, out Type type))
             {
-                type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
-                    .FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t))
+                type = Search(typeName) ?? LoadReferences() ?? Search(typeName)
                     ?? throw new InvalidOperationException("Prefab component type not found: " + typeName);
                 types[typeName] = type;
             }
             return type;
+        }
+
+        private static Type Search(string typeName) => AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
+            .FirstOrDefault(t => t.Name == typeName && typeof(Component).IsAssignableFrom(t));
+
+        /// <summary>Loads the assemblies the loaded ones refer to (a prefab may name a type of one not used yet).</summary>
+        private static Type LoadReferences()
+        {
+            foreach (AssemblyName reference in AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetReferencedAssemblies()).ToList())
+            {
+                Assembly.Load(reference);
+            }
+            return null;
         }
 
         private static void Set(Component component, string member, JToken value)
