@@ -19,7 +19,7 @@ namespace UnityPlayer
     {
         private const string Help =
 @"commands:
-  click PATH          tap the button at PATH (paths as `screen` prints them)
+  click PATH          tap the button at PATH (paths as `screen` prints them; NAME#2 is the second of that name)
   type PATH TEXT      type TEXT into the input field at PATH
   slide PATH VALUE    move the slider at PATH to VALUE
   toggle PATH         tap the toggle at PATH
@@ -137,19 +137,26 @@ namespace UnityPlayer
             Host.Step();
         }
 
-        /// <summary>PATH starts with the name of an active object (a panel as `screen` prints it), then a path below it.</summary>
+        /// <summary>
+        /// PATH starts with the name of an active object (a panel as `screen` prints it), then names below it; NAME#N is
+        /// the Nth active child of that name.
+        /// </summary>
         private static T Find<T>(string path) where T : Component
         {
-            string[] parts = path.Split('/', 2);
-            foreach (GameObject root in Host.RootObjects)
+            string[] parts = path.Split('/');
+            foreach (Transform start in Host.RootObjects.SelectMany(r => r.GetComponentsInChildren<Transform>()).Where(t => t.name == parts[0]))
             {
-                foreach (T candidate in root.GetComponentsInChildren<Transform>()
-                    .Where(t => t.name == parts[0])
-                    .Select(t => parts.Length > 1 ? t.Find(parts[1]) : t)
-                    .Where(t => t != null && t.gameObject.activeInHierarchy)
-                    .Select(t => t.GetComponent<T>()).Where(c => c != null))
+                Transform t = start;
+                foreach (string part in parts.Skip(1))
                 {
-                    return candidate;
+                    string[] nameAndIndex = part.Split('#');
+                    int index = nameAndIndex.Length > 1 ? int.Parse(nameAndIndex[1]) : 1;
+                    t = t?.Cast<Transform>().Where(c => c.name == nameAndIndex[0] && c.gameObject.activeSelf).Skip(index - 1).FirstOrDefault();
+                }
+                T found = t?.GetComponent<T>();
+                if (found != null)
+                {
+                    return found;
                 }
             }
             throw new InvalidOperationException("no active " + typeof(T).Name + " at " + path);
@@ -228,12 +235,11 @@ namespace UnityPlayer
                         break;
                 }
             }
-            foreach (Transform child in t)
+            Transform[] active = t.Cast<Transform>().Where(c => c.gameObject.activeSelf).ToArray();
+            foreach (Transform child in active)
             {
-                if (child.gameObject.activeSelf)
-                {
-                    Describe(child, path + "/" + child.name, s);
-                }
+                Transform[] named = active.Where(c => c.name == child.name).ToArray();
+                Describe(child, path + "/" + child.name + (named.Length > 1 ? "#" + (Array.IndexOf(named, child) + 1) : ""), s);
             }
         }
     }

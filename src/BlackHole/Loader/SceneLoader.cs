@@ -16,8 +16,6 @@ namespace BlackHole.Loader
     {
         public void StartLoad(SceneType type)
         {
-            // A load still running from an earlier call would build the scene twice.
-            StopAllCoroutines();
             StartCoroutine(LoadScenePrefabs(type));
         }
 
@@ -29,17 +27,9 @@ namespace BlackHole.Loader
 
             for (int i = 0; i < count; i++)
             {
-                GameObject prefab = ResManager.LoadRes<GameObject>(ResType.ScenePrefab, prefabs[i]);
-                if (prefab == null)
-                {
-                    Debug.LogError("Scene prefab not found: " + prefabs[i]);
-                }
-                else
-                {
-                    GameObject go = Instantiate(prefab);
-                    go.name = prefabs[i];
-                    Singleton<DataManager>.Instance.LoadedSceneObjs += go.GetComponentsInChildren<ObjBase>(true).Length;
-                }
+                GameObject go = Instantiate(ResManager.LoadRes<GameObject>(ResType.ScenePrefab, prefabs[i]));
+                go.name = prefabs[i];
+                Singleton<DataManager>.Instance.LoadedSceneObjs += go.GetComponentsInChildren<ObjBase>(true).Length;
                 MonoSingleton<SceneChangeManager>.Instance.ChangeLoadProgress((i + 1f) / count);
                 yield return null;
             }

@@ -10,14 +10,10 @@ namespace BlackHole.Player
 		protected BlackHoleCtrl m_BlackHoleCtrl;
 
 		/// <summary>
-		/// dir.x goes to world x and dir.y to world z; does nothing before InitComponent.
+		/// dir.x goes to world x and dir.y to world z.
 		/// </summary>
 		public void OnHoleMove(Vector2 dir)
 		{
-			if (m_BlackHoleCtrl == null || m_BlackHoleCtrl.HoleData == null || m_BlackHoleCtrl.HoleData.CurrentHoleData == null)
-			{
-				return;
-			}
 			float speed = (float)m_BlackHoleCtrl.HoleData.CurrentHoleData.Speed;
 			transform.position += new Vector3(dir.x, 0f, dir.y) * speed * Time.deltaTime;
 		}

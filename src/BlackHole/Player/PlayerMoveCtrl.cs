@@ -11,7 +11,7 @@ namespace BlackHole.Player
 
 		void Update()
 		{
-			if (m_BlackHoleCtrl == null || m_BlackHoleCtrl.BlackHoleState == BlackHoleState.Dead)
+			if (m_BlackHoleCtrl.BlackHoleState == BlackHoleState.Dead)
 			{
 				return;
 			}

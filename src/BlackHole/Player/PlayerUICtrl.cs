@@ -12,12 +12,7 @@ namespace BlackHole.Player
 
 		public void SetHoleName(string holeName)
 		{
-			Text nameText = GetComponent<Text>();
-			if (nameText == null)
-			{
-				nameText = GetComponentInChildren<Text>();
-			}
-			nameText.text = holeName;
+			GetComponent<Text>().text = holeName;
 		}
 
 		public void InitComponent(object obj)

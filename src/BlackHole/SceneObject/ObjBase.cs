@@ -14,27 +14,16 @@ namespace BlackHole.SceneObject
         private float attractTime = 0.3f;
 
         private Props objectData;
-        /// <summary>
-        /// The name the cached row was found under: cars are renamed after spawning, so a new
-        /// name means a new lookup.
-        /// </summary>
-        private string objectDataName;
 
         /// <summary>
-        /// Cached per object, since holes ask every frame; a missing row returns null and is not
-        /// cached.
+        /// Cached per object, since holes ask every frame (cars get this component once named by
+        /// their car id).
         /// </summary>
         public Props GetObjectData()
         {
-            if (objectData == null || objectDataName != name)
+            if (objectData == null)
             {
-                Props data = JsonTools.LoadJsonData<Props>(name);
-                if (data == null)
-                {
-                    return null;
-                }
-                objectData = data;
-                objectDataName = name;
+                objectData = JsonTools.LoadJsonData<Props>(name);
             }
             return objectData;
         }
@@ -53,18 +42,12 @@ namespace BlackHole.SceneObject
             var elaspedTime = 0f;
             var startPos = transform.position;
             var startScale = transform.localScale;
-            var targetPos = hole.position;
             while (elaspedTime < attractTime)
             {
                 elaspedTime += Time.deltaTime;
                 // The hole may keep moving, so its position is read every frame.
-                if (hole != null)
-                {
-                    targetPos = hole.position;
-                }
-                float t = Mathf.Clamp01(elaspedTime / attractTime);
-                transform.position = Vector3.Lerp(startPos, targetPos, t);
-                transform.localScale = Vector3.Lerp(startScale, Vector3.zero, t);
+                transform.position = Vector3.Lerp(startPos, hole.position, elaspedTime / attractTime);
+                transform.localScale = Vector3.Lerp(startScale, Vector3.zero, elaspedTime / attractTime);
                 yield return null;
             }
             gameObject.SetActive(false);

@@ -140,16 +140,11 @@ namespace BlackHole.Single
         }
 
         /// <summary>
-        /// Eaten scene objects over the objects the scene loaded, at most 1; 0 when nothing loaded.
+        /// Eaten scene objects over the objects the scene loaded.
         /// </summary>
         private float CalculateEatenShare()
         {
-            int loaded = Singleton<DataManager>.Instance.LoadedSceneObjs;
-            if (loaded <= 0)
-            {
-                return 0f;
-            }
-            return UnityEngine.Mathf.Clamp01(Singleton<DataManager>.Instance.SceneObjsScorCount / (float)loaded);
+            return Singleton<DataManager>.Instance.SceneObjsScorCount / (float)Singleton<DataManager>.Instance.LoadedSceneObjs;
         }
     }
 }

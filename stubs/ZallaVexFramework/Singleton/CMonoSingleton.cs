@@ -65,10 +65,6 @@ namespace ZallaVexFramework.Singleton
             {
                 string path = ((CMonoSingletonPath)attributes[0]).PathInResources;
                 GameObject prefab = Resources.Load<GameObject>(path);
-                if (prefab == null)
-                {
-                    throw new InvalidOperationException("CMonoSingleton: no prefab at Resources/" + path + " for " + typeof(T).Name);
-                }
                 active = prefab.activeSelf;
                 go = PrefabCopy.InstantiateInactive(prefab);
             }

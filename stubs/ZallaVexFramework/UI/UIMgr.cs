@@ -29,29 +29,14 @@ namespace ZallaVexFramework.UI
 
             // A MonoBehaviour made outside AddComponent has no GameObject; it only tells the path.
             string path = ((T)Activator.CreateInstance(typeof(T), true)).Path;
-            GameObject prefab = Resources.Load<GameObject>(path);
-            if (prefab == null)
-            {
-                Debug.LogError("[UIMgr] No UI prefab at Resources/" + path + " for " + typeName);
-                return;
-            }
-
-            GameObject go = PrefabCopy.InstantiateInactive(prefab, controller.GetLayer(layerTag));
+            GameObject go = PrefabCopy.InstantiateInactive(Resources.Load<GameObject>(path), controller.GetLayer(layerTag));
             go.name = typeName;
             T panel = go.GetComponent<T>();
             if (panel == null)
             {
                 panel = go.AddComponent<T>();
             }
-            try
-            {
-                panel.Initialize(viewModel, isCache);
-            }
-            catch
-            {
-                Object.Destroy(go);
-                throw;
-            }
+            panel.Initialize(viewModel, isCache);
             controller.AddPanel(typeName, panel);
             panel.Show(action);
         }
