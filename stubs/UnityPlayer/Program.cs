@@ -6,6 +6,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using BlackHole.Car;
 using BlackHole.Global;
 using BlackHole.Player;
 using lygame;
@@ -27,7 +28,7 @@ namespace UnityPlayer
   wait SECONDS        run SECONDS of game time (60 frames a second)
   back                press Android's back key
   confirm yes|no      answer the exit confirm
-  screen              show the open panels, the audio sources, the last toast and the holes of a round
+  screen              show the open panels, the audio sources, the last toast and a round's holes and cars
   quit                end the player
   help                this list";
 
@@ -204,6 +205,15 @@ namespace UnityPlayer
                 Vector3 p = hole.transform.position;
                 s.AppendLine($"{hole.name} {data.PlayerName}: level {data.CurrentHoleLevel}, score {data.CurrentScore_Total}, " +
                              $"kills {data.CurrentKillCount_Total}, {hole.BlackHoleState}, skin {skin?.name ?? "-"}, at ({p.x:F1}, {p.z:F1})");
+            }
+            CarSelfCtrl[] cars = UnityEngine.Object.FindObjectsOfType<CarSelfCtrl>();
+            if (cars.Length > 0)
+            {
+                s.AppendLine("== cars driving ==");
+            }
+            foreach (CarSelfCtrl car in cars)
+            {
+                s.AppendLine($"{car.name} from {car.transform.parent.name} at ({car.transform.position.x:F1}, {car.transform.position.z:F1})");
             }
             return s.ToString();
         }
