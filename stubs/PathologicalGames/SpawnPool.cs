@@ -22,15 +22,8 @@ namespace PathologicalGames
         {
             foreach (Transform child in transform)
             {
-                if (!m_templates.ContainsKey(child.name))
-                {
-                    m_templates.Add(child.name, child);
-                    m_despawned.Add(child.name, new List<Transform>());
-                }
-            }
-            foreach (Transform template in m_templates.Values)
-            {
-                template.gameObject.SetActive(false);
+                m_templates.Add(child.name, child);
+                m_despawned.Add(child.name, new List<Transform>());
             }
             PoolManager.Pools.Add(this);
         }
@@ -50,32 +43,20 @@ namespace PathologicalGames
         /// </summary>
         public Transform Spawn(string prefabName, Transform parent)
         {
-            Transform template;
-            if (!m_templates.TryGetValue(prefabName, out template) || template == null)
-            {
-                Debug.LogError("SpawnPool " + poolName + ": no prefab named \"" + prefabName + "\".");
-                return null;
-            }
             Transform under = parent != null ? parent : transform;
-
             List<Transform> free = m_despawned[prefabName];
-            while (free.Count > 0)
+            if (free.Count > 0)
             {
                 Transform inst = free[0];
                 free.RemoveAt(0);
-                if (inst == null)
-                {
-                    m_spawnedFrom.Remove(inst);
-                    continue;
-                }
                 inst.SetParent(under, false);
                 inst.gameObject.SetActive(true);
                 inst.gameObject.SendMessage("OnSpawned", SendMessageOptions.DontRequireReceiver);
                 return inst;
             }
 
-            GameObject copy = Instantiate(template.gameObject, under);
-            copy.name = template.name;
+            GameObject copy = Instantiate(m_templates[prefabName].gameObject, under);
+            copy.name = prefabName;
             m_spawnedFrom.Add(copy.transform, prefabName);
             copy.SetActive(true);
             return copy.transform;
@@ -88,11 +69,9 @@ namespace PathologicalGames
         public void Despawn(Transform instance)
         {
             string prefabName;
-            if (instance == null || !m_spawnedFrom.TryGetValue(instance, out prefabName)
-                || m_despawned[prefabName].Contains(instance))
+            if (!m_spawnedFrom.TryGetValue(instance, out prefabName) || m_despawned[prefabName].Contains(instance))
             {
-                Debug.Log("SpawnPool " + poolName + ": " + (instance == null ? "null" : instance.name)
-                    + " was not spawned by this pool (or is already despawned), so it was not despawned.");
+                Debug.Log("SpawnPool " + poolName + ": " + instance.name + " was not spawned by this pool (or is already despawned).");
                 return;
             }
             instance.gameObject.SetActive(false);

@@ -52,7 +52,7 @@ namespace lygame
         }
 
         /// <summary>
-        /// The mode's data, created (not saved) when missing; self, goods and players are never null.
+        /// The mode's data, created (not saved) when missing; a hand-written file may leave out "self".
         /// </summary>
         internal static ModeData Mode(string modeId)
         {
@@ -62,7 +62,7 @@ namespace lygame
             }
             string key = modeId ?? string.Empty;
             ModeData mode;
-            if (!modes.TryGetValue(key, out mode) || mode == null)
+            if (!modes.TryGetValue(key, out mode))
             {
                 mode = new ModeData();
                 modes[key] = mode;
@@ -70,14 +70,6 @@ namespace lygame
             if (mode.Self == null)
             {
                 mode.Self = new SelfData();
-            }
-            if (mode.Self.Goods == null)
-            {
-                mode.Self.Goods = new Dictionary<string, int>();
-            }
-            if (mode.Players == null)
-            {
-                mode.Players = new List<PlayerData>();
             }
             return mode;
         }
@@ -98,16 +90,7 @@ namespace lygame
             {
                 return new Dictionary<string, ModeData>();
             }
-            try
-            {
-                return JsonConvert.DeserializeObject<Dictionary<string, ModeData>>(File.ReadAllText(path))
-                    ?? new Dictionary<string, ModeData>();
-            }
-            catch (JsonException e)
-            {
-                // Refuse to go on (and later overwrite the file) when a hand-edited file is broken.
-                throw new InvalidDataException("lygame data file " + path + " is not valid: " + e.Message, e);
-            }
+            return JsonConvert.DeserializeObject<Dictionary<string, ModeData>>(File.ReadAllText(path));
         }
     }
 }

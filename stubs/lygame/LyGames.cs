@@ -18,12 +18,6 @@ namespace lygame
         /// <summary>The last text passed to showToast, null before the first.</summary>
         public static string LastToast { get; private set; }
 
-        /// <summary>True while an exit confirm waits for its answer.</summary>
-        public static bool IsExitConfirmPending
-        {
-            get { return pendingExit != null; }
-        }
-
         /// <summary>
         /// Shows the device's exit confirm; the callback runs when the player answers.
         /// </summary>

@@ -41,16 +41,6 @@ namespace ZallaVexFramework.UI
 
         internal event ItemAddedHandler<T> ItemAdded;
 
-        public int Count
-        {
-            get { return m_items.Count; }
-        }
-
-        public T this[int index]
-        {
-            get { return m_items[index]; }
-        }
-
         public void Add(T item)
         {
             m_items.Add(item);

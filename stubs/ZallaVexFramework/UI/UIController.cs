@@ -24,18 +24,10 @@ namespace ZallaVexFramework.UI
         public override void OnSingletonInit()
         {
             base.OnSingletonInit();
-            if (transform.parent == null)
-            {
-                DontDestroyOnLoad(gameObject);
-            }
             foreach (AutoLayerTag tag in new[] { AutoLayerTag.Bottom, AutoLayerTag.Middle, AutoLayerTag.Top })
             {
-                Transform layer = transform.Find(tag.ToString());
-                if (layer == null)
-                {
-                    layer = new GameObject(tag.ToString()).transform;
-                    layer.SetParent(transform, false);
-                }
+                Transform layer = new GameObject(tag.ToString()).transform;
+                layer.SetParent(transform, false);
                 m_layers[tag] = layer;
             }
         }
