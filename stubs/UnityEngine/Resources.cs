@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 
-        public static Object Load(string path) => Load(path, typeof(GameObject));
-
         public static Object Load(string path, Type type)
         {
             string key = type.Name + ":" + path;

@@ -192,19 +192,8 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
         public static float GetFloat(string key, float defaultValue = 0) => HasKey(key) ? Convert.ToSingle(Values[key]) : defaultValue;
-        public static int GetInt(string key, int defaultValue = 0) => HasKey(key) ? Convert.ToInt32(Values[key]) : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => HasKey(key) ? Values[key].ToString() : defaultValue;
-        public static void SetFloat(string key, float value) => Set(key, value);
-        public static void SetInt(string key, int value) => Set(key, value);
-        public static void SetString(string key, string value) => Set(key, value);
 
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
-        }
-
-        private static void Set(string key, object value)
+        public static void SetFloat(string key, float value)
         {
             Values[key] = value;
             Save();
