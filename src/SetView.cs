@@ -80,11 +80,13 @@ public class SetView : UGUIPanel
     }
 
     /// <summary>
-    /// Sex value 1 shows the man picture; any other value, including 0 or 2, shows the woman
-    /// picture.
+    /// Sex value 1 shows the man picture and turns its toggle on; any other value, including 0 or
+    /// 2, shows the woman picture and turns hers on.
     /// </summary>
     private void SetToggleSelect(int oldValue, int newValue)
     {
+        mansexcase_Toggle.SetIsOnWithoutNotify(newValue == 1);
+        womansexcase_Toggle.SetIsOnWithoutNotify(newValue != 1);
         Man.gameObject.SetActive(false);
         Woman.gameObject.SetActive(false);
         if (newValue == 1)

@@ -28,10 +28,9 @@ public class SkinSet : MonoBehaviour
 
     public void SetValue(Skins_BlackHole skin,SkinView skinView)
     {
-        // init is never set true in this class, so every call takes this branch and adds one more
-        // click listener.
         if (!init)
         {
+            init = true;
             m_skinView = skinView;
             Name = transform.Find("Name").GetComponent<Text>();
             Lock = transform.Find("lock").GetComponent<Image>();
@@ -40,8 +39,8 @@ public class SkinSet : MonoBehaviour
             Skin = skin;
             m_Button = transform.GetComponent<Button>();
 
-            // The handler reads the Skin field, which is set each time this branch runs, while the
-            // log uses the skin passed to this call.
+            // The handler reads the Skin field, set on the first call, while the log uses the skin
+            // passed to that call.
             m_Button.onClick.AddListener(() =>
             {
                 // An unlocked skin is chosen only when some skin is already current; with none, or

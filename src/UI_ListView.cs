@@ -93,13 +93,13 @@ public  class ListView:UGUIPanel
         {
             CurViewModel<ListViewModel>().CloseCurUI();
             MonoSingleton<SoundManager>.Instance.PlayButton();
-            // Only the GameObjects are destroyed; entries already added to m_rankUserInfoList stay
-            // there.
+            // The rows and their entries go, so the next Show adds the list to an empty one.
             for (int i = 0; i <GoList.Count ; i++)
             {
                 GameObject.Destroy(GoList[i]);
             }
             GoList.Clear();
+            CurViewModel<ListViewModel>().m_rankUserInfoList.Clear();
         }));
     }
 

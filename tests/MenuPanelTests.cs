@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -69,6 +70,7 @@ namespace BlackHole.Tests
             Assert.Contains("SetSkinData/Icon/" + skins[2]["FileName_UI"] + " [image]", screens[2]);
             Assert.Contains("SetSkinData/Text/Text: " + skins[2]["UnlockCond_Text"], screens[2]);
             Assert.Equal(2002, (int)run.Self["goods"]["3000"]);
+            Assert.Single(Regex.Matches(File.ReadAllText(Path.Combine(run.Dir, "player.log")), "is unLock"));
 
             Assert.DoesNotContain("SetSkinData", screens[3]);
             Assert.DoesNotContain("SkinView", screens[3]);

@@ -1,5 +1,9 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using BlackHole.Managers;
+using QFramework;
+using UnityEngine;
+using ZallaVexFramework.Singleton;
 using Xunit;
 
 namespace BlackHole.Tests
@@ -36,6 +40,29 @@ namespace BlackHole.Tests
             string[] holes = Regex.Matches(rounds[2], "^(Player|Enemy_AI) (\\S+):", RegexOptions.Multiline)
                 .Select(m => m.Groups[2].Value).ToArray();
             Assert.Equal(8, holes.Distinct().Count());
+        }
+
+        [Fact]
+        public void AClassicModeEnabledAgainRunsAFullRoundWithAllItsPlayers()
+        {
+            World.Boot();
+            GameController game = Singleton<GameController>.Instance;
+            game.OnStartGame(SceneType.Classic);
+            World.Run(190);
+            Assert.Equal(GameController.GameState.End, game.CurGameState);
+
+            game.OnRestartGame();
+            GameObject mode = GameObject.Find("ClassicMode");
+            mode.SetActive(false);
+            mode.SetActive(true);
+            World.Run(10);
+            Assert.Equal(GameController.GameState.Playing, game.CurGameState);
+            Assert.Equal(8, Singleton<DataManager>.Instance.SingleRoundPlayers.Count);
+
+            ((ClassicalEndViewModel)CSingleton<GamePageController>.Instance[1]).CloseBtn();
+            World.Run(1);
+            // A top-three finish may have unlocked the rank skin; the other tests start with it locked.
+            Singleton<DataManager>.Instance.SetSkinUnlockStatus("2004", false);
         }
     }
 }

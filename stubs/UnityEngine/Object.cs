@@ -308,6 +308,11 @@ namespace UnityEngine
             return co;
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            routine.done = true;
+        }
+
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in Host.coroutines.Where(c => c.owner == this))

@@ -123,6 +123,11 @@ namespace UnityEngine.UI
                 }
             }
         }
+
+        public void SetIsOnWithoutNotify(bool value)
+        {
+            on = value;
+        }
     }
 
     public class InputField : Selectable

@@ -18,8 +18,7 @@ namespace BlackHole.Classic
     {
         private int startCount = 3;
         /// <summary>
-        /// Not reset here, so re-enabling the same component resumes from the remaining time
-        /// instead of 180.
+        /// Set back to 180 each time OnEnable starts a round.
         /// </summary>
         private int endCount = 180;
         private List<HoleData> holeDatas;
@@ -37,7 +36,7 @@ namespace BlackHole.Classic
                 if(rankDatas==null) rankDatas = new List<PlayerRankData>();
                 if (holeDatas == null) holeDatas = new List<HoleData>();
                 UnityEngine.DynamicGI.UpdateEnvironment();
-                
+                endCount = 180;
                 OpenGamePage();
                 StartCountDown();
             }

@@ -24,9 +24,9 @@ namespace BlackHole.Classic
         {
             if(QFramework.Singleton<GameController>.Instance.CurGameState == GameController.GameState.Start || QFramework.Singleton<GameController>.Instance.CurGameState == GameController.GameState.Playing)
             {
-                // Checks dataList rather than playerList, but playerList is replaced by the shared
-                // DataManager list two lines later anyway.
-                if(dataList == null) playerList = new List<BlackHoleCtrl>();
+                // A fresh list each time, so the clear never empties the shared DataManager list
+                // held from the last enable.
+                playerList = new List<BlackHoleCtrl>();
                 playerList.Clear();
                 // This is a reference to DataManager's list, not a copy.
                 playerList = Singleton<DataManager>.Instance.SingleRoundPlayers;

@@ -16,6 +16,8 @@ namespace BlackHole.Global
     {
         private DataManager dataMgr;
         private SoundManager soundMgr;
+        // Only the first, persistent loader handles the back key.
+        private bool persistent;
 
         void Awake()
         {
@@ -24,6 +26,7 @@ namespace BlackHole.Global
             if (!GameController.Init)
             {
                 DontDestroyOnLoad(gameObject);
+                persistent = true;
                 Application.targetFrameRate = AppConst.appTargetFrame;
                 // Unity ignores targetFrameRate while vSync is on, so vSync must be off for the 60
                 // fps target to apply.
@@ -43,7 +46,7 @@ namespace BlackHole.Global
 
         void Update()
         {
-            if (Application.platform == RuntimePlatform.Android)
+            if (persistent && Application.platform == RuntimePlatform.Android)
             {
                 // On Android the back button arrives as Escape and opens the exit confirm.
                 if (Input.GetKeyDown(KeyCode.Escape))

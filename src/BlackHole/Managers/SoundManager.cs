@@ -36,6 +36,7 @@ namespace BlackHole.Managers
         /// </summary>
         private Dictionary<string, List<AudioClip>> audioDict;
         private Dictionary<string, AudioSource> sourceDict;
+        private Dictionary<AudioSource, Coroutine> fadeDict = new Dictionary<AudioSource, Coroutine>();
         private string[] sourceTypeStrings;
         private GameObject sourcePrefab;
 
@@ -171,15 +172,17 @@ namespace BlackHole.Managers
 
         public void PlaySfx(AudioSourceType sourceType, string clipName, bool isLoop, bool isFade)
         {
-            // Stops every coroutine on this manager, including a fade still running on any source.
-            StopAllCoroutines();
-
             AudioSource theSource = sourceDict[sourceType.ToString()];
+            // Stops only a fade still running on this source.
+            if (fadeDict.ContainsKey(theSource))
+            {
+                StopCoroutine(fadeDict[theSource]);
+            }
             float theVolume = GetDefaultAudioSourceVolume(sourceType);
 
             if (isFade)
             {
-                StartCoroutine(PlayFadeSfx(theSource, theVolume, clipName, isLoop));
+                fadeDict[theSource] = StartCoroutine(PlayFadeSfx(theSource, theVolume, clipName, isLoop));
             }
             else
             {

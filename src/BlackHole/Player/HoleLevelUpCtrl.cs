@@ -37,10 +37,10 @@ namespace BlackHole.Player
             holeRenderer.transform.LocalScale(holeCollider.radius / 1.5f);
             scaleSyncHolder.transform.LocalScale(holeRenderer.transform.localScale);
             baseScale = transform.localScale;
-            // The ratio is the starting scale over the starting radius, so an end scale of
+            // The ratio is one over the starting radius, so an end scale of
             // baseScale * radius * ratio maps the radius linearly onto scale. A starting radius of
             // 0 would divide by zero.
-            scaleRadiusRatio = transform.localScale.x / (float)m_BlackHoleCtrl.HoleData.CurrentHoleData.Radius;
+            scaleRadiusRatio = 1f / (float)m_BlackHoleCtrl.HoleData.CurrentHoleData.Radius;
             transform.localScale = baseScale * ((float)m_BlackHoleCtrl.HoleData.CurrentHoleData.Radius * scaleRadiusRatio);
         }
 

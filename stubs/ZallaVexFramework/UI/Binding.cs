@@ -49,6 +49,11 @@ namespace ZallaVexFramework.UI
                 ItemAdded(item);
             }
         }
+
+        public void Clear()
+        {
+            m_items.Clear();
+        }
     }
 
     /// <summary>
