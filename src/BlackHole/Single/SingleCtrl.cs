@@ -14,7 +14,7 @@ namespace BlackHole.Single
     {
         private int startCount = 3;
         /// <summary>
-        /// Not reset here, as in ClassicCtrl; each scene load builds a new SingleCtrl.
+        /// Set back to 180 each time OnEnable starts a round, as in ClassicCtrl.
         /// </summary>
         private int endCount = 180;
         private float eatenShare;
@@ -27,7 +27,7 @@ namespace BlackHole.Single
                 Singleton<GameController>.Instance.OnPlayGame();
                 Singleton<GameController>.Instance.SpawnPlayer(SceneType.Single);
                 UnityEngine.DynamicGI.UpdateEnvironment();
-
+                endCount = 180;
                 OpenGamePage();
                 StartCountDown();
             }
