@@ -37,8 +37,7 @@ public class MainViewController : MVVMController<MainViewController>
     /// </summary>
     void ConverViewReset()
     {
-        // Index 0 is VM.CoverViewModel, set up by InitViewModel.
-        CoverViewModel vm = this[0] as CoverViewModel;
+        CoverViewModel vm = this[(int)VM.CoverViewModel] as CoverViewModel;
         vm.SetAllTabFalse();
     }
 

@@ -72,7 +72,7 @@ public  class ListView:UGUIPanel
         // list.
         gameRankUserInfo.rank_id = GameRank.GetSelfRankId();
         GameUserInfo U =  GameRank.GetSelfInfo(); 
-        gameRankUserInfo.score=LyGameRank.getSelfRankScore(AppConst.mode_id, "all");
+        gameRankUserInfo.score=LyGameRank.getSelfRankScore(AppConst.mode_id, AppConst.rank_mode);
         gameRankUserInfo.user_name = U.user_name;
         gameRankUserInfo.head_id = U.head_id;
         

@@ -78,9 +78,9 @@ namespace BlackHole.Classic
             }
             else
             {
-                UIMgr.OpenUI<GamePageView>(AutoLayerTag.Top, CSingleton<GamePageController>.Instance[0]);
+                UIMgr.OpenUI<GamePageView>(AutoLayerTag.Top, CSingleton<GamePageController>.Instance[(int)GamePageController.VM.GamePageViewModel]);
             }
-            gamePageViewModel = (GamePageViewModel)CSingleton<GamePageController>.Instance[0];
+            gamePageViewModel = (GamePageViewModel)CSingleton<GamePageController>.Instance[(int)GamePageController.VM.GamePageViewModel];
             gamePageViewModel.SetGameState(GamePageViewModel.GameState.StartState);
         }
 
@@ -163,9 +163,9 @@ namespace BlackHole.Classic
             }
             else
             {
-                UIMgr.OpenUI<ClassicalEndView>(AutoLayerTag.Top, CSingleton<GamePageController>.Instance[1]);
+                UIMgr.OpenUI<ClassicalEndView>(AutoLayerTag.Top, CSingleton<GamePageController>.Instance[(int)GamePageController.VM.ClassicalEndViewModel]);
             }
-            classicalEndViewModel = (ClassicalEndViewModel)CSingleton<GamePageController>.Instance[1];
+            classicalEndViewModel = (ClassicalEndViewModel)CSingleton<GamePageController>.Instance[(int)GamePageController.VM.ClassicalEndViewModel];
             classicalEndViewModel.SetRankValue(rankDatas);
             
         }

@@ -35,7 +35,7 @@ namespace BlackHole.Classic
                 if (rankData == null) rankData = new List<PlayerRankData>();
                 rankData.Clear();
                 if (mainData == null) mainData = new PlayerRankData();
-                gamePageViewModel = (GamePageViewModel)CSingleton<GamePageController>.Instance[0];
+                gamePageViewModel = (GamePageViewModel)CSingleton<GamePageController>.Instance[(int)GamePageController.VM.GamePageViewModel];
                 for (int i = 0; i < playerList.Count; i++)
                 {
                     dataList.Add(playerList[i].HoleData);

@@ -96,7 +96,7 @@ namespace BlackHole.Global
         private void InitUI()
         {
             UIMgr.OpenUI<CoverView>(AutoLayerTag.Middle,
-                CSingleton<MainViewController>.Instance[0]);
+                CSingleton<MainViewController>.Instance[(int)MainViewController.VM.CoverViewModel]);
         }
 
         /// <summary>

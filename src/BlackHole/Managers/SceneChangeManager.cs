@@ -143,7 +143,7 @@ namespace BlackHole.Managers{
 			if(CMonoSingleton<UIController>.Instance.IsInAllUIDic("LoadingView")){
             	UIMgr.OpenUI<LoadingView>();
 			}else{	
-            	UIMgr.OpenUI<LoadingView>(AutoLayerTag.Top,CSingleton<LoadingController>.Instance[0]);
+            	UIMgr.OpenUI<LoadingView>(AutoLayerTag.Top,CSingleton<LoadingController>.Instance[(int)LoadingController.VM.LoadingViewModel]);
 			}
         }
 

@@ -88,9 +88,9 @@ namespace BlackHole.Single
             }
             else
             {
-                UIMgr.OpenUI<GamePageView>(AutoLayerTag.Top, CSingleton<GamePageController>.Instance[0]);
+                UIMgr.OpenUI<GamePageView>(AutoLayerTag.Top, CSingleton<GamePageController>.Instance[(int)GamePageController.VM.GamePageViewModel]);
             }
-            gamePageViewModel = (GamePageViewModel)CSingleton<GamePageController>.Instance[0];
+            gamePageViewModel = (GamePageViewModel)CSingleton<GamePageController>.Instance[(int)GamePageController.VM.GamePageViewModel];
             gamePageViewModel.SetGameState(GamePageViewModel.GameState.StartState);
             eatenShare = CalculateEatenShare();
             gamePageViewModel.ChangeOneSelfSliderValue(eatenShare);
@@ -135,7 +135,7 @@ namespace BlackHole.Single
             }
             else
             {
-                UIMgr.OpenUI<PersonalView>(AutoLayerTag.Top, CSingleton<PersonalController>.Instance[0]);
+                UIMgr.OpenUI<PersonalView>(AutoLayerTag.Top, CSingleton<PersonalController>.Instance[(int)PersonalController.VM.PersonalViewModel]);
             }
         }
 
