@@ -24,10 +24,6 @@ namespace BlackHole.Classic
         {
             if(QFramework.Singleton<GameController>.Instance.CurGameState == GameController.GameState.Start || QFramework.Singleton<GameController>.Instance.CurGameState == GameController.GameState.Playing)
             {
-                // A fresh list each time, so the clear never empties the shared DataManager list
-                // held from the last enable.
-                playerList = new List<BlackHoleCtrl>();
-                playerList.Clear();
                 // This is a reference to DataManager's list, not a copy.
                 playerList = Singleton<DataManager>.Instance.SingleRoundPlayers;
                 if (dataList == null) dataList = new List<HoleData>();
@@ -58,7 +54,7 @@ namespace BlackHole.Classic
         {
             // Sorts dataList in place; it holds the same HoleData objects, so live score changes
             // show up every frame.
-            HoleData TC = new HoleData();
+            HoleData TC;
             for (int i = 0; i < dataList.Count - 1; i++)
             {
                 for (int j = 0; j < dataList.Count - 1 - i; j++)

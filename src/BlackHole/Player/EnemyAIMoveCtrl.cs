@@ -87,7 +87,6 @@ namespace BlackHole.Player
 		IEnumerator FindEatThings(float radius)
 		{
 			m_CurState = State.FindEat;
-			ObjBase tmp = null;
 			while (m_CurState != State.MoveToEat)
 			{
 				//有碰撞时，球体半径会增加。可能有物品碰撞时不一定是同一次碰到的。为解决该问题，当检测到物品的时候把他添加到List里面。
@@ -108,7 +107,6 @@ namespace BlackHole.Player
 						if (m_ObjBaseList[i].GetObjectData().ConsumeLevel < m_BlackHoleCtrl.HoleData.CurrentHoleLevel &&
 						    m_ObjBaseList[i].gameObject.activeSelf)
 						{
-							tmp = m_ObjBaseList[i];
 							//获取目标位置  
 							m_TargetPos = new Vector3(m_ObjBaseList[i].transform.position.x, 0, m_ObjBaseList[i].transform.position.z);
 

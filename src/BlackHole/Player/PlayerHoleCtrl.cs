@@ -77,7 +77,7 @@ namespace BlackHole.Player
 			CMonoSingleton<ShowText>.Instance
 				.Show("+" + targetScore, new Vector3(0, 200, 0), new Vector3(0, 600, 0), 0.5f, Color.white);
 
-			CSingleton<GamePageController>.Instance.SetPlayerTotalScore((int) m_holeData.CurrentScore_Total);
+			CSingleton<GamePageController>.Instance.SetPlayerTotalScore(m_holeData.CurrentScore_Total);
 		}
 
 		private void UpdateUIKillCount()
@@ -113,7 +113,7 @@ namespace BlackHole.Player
 		public override void AddKillCount(int killCount)
 		{
 			base.AddKillCount(killCount);
-			CSingleton<GamePageController>.Instance.SetPlayerKillCount((int)m_holeData.CurrentKillCount_Total);
+			CSingleton<GamePageController>.Instance.SetPlayerKillCount(m_holeData.CurrentKillCount_Total);
 		}
 
 		/// <summary>

@@ -46,8 +46,7 @@ namespace BlackHole.Tools
             string jsonName = typeof(T).Name;
             if (jsonDic.ContainsKey(jsonName))
             {
-                string jsonFile0 = jsonDic[jsonName];
-                return ReadJsonObject<T>(jsonFile0, keyStr);
+                return ReadJsonObject<T>(jsonDic[jsonName], keyStr);
             }
             try
             {
@@ -90,10 +89,8 @@ namespace BlackHole.Tools
             data.Keys.CopyTo(strKey, 0);
             for (int i = 0; i < strKey.Length; i++)
             {
-                T t1 = new T();
-                // Each entry is re-serialised to JSON and mapped to T, replacing the instance
-                // created just above.
-                t1 = (T)JsonMapper.ToObject<T>(data[strKey[i]].ToJson());
+                // Each entry is re-serialised to JSON and mapped to T.
+                T t1 = JsonMapper.ToObject<T>(data[strKey[i]].ToJson());
                 outValue.Add(strKey[i], t1);
             }
             return outValue;
@@ -106,7 +103,7 @@ namespace BlackHole.Tools
             // An absent key yields default(T) rather than an exception.
             if (data.ContainsKey(keyStr))
             {
-                value = (T)JsonMapper.ToObject<T>(data[keyStr].ToJson());
+                value = JsonMapper.ToObject<T>(data[keyStr].ToJson());
                 return value;
             }
             return default(T);
