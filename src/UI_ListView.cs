@@ -45,15 +45,15 @@ public  class ListView:UGUIPanel
     /// </summary>
     void  OnValueAdd(GameRankUserInfo gameRankUserInfo)
     {
-        GameObject Go=UnityEngine.Object.Instantiate(Inist);
-        Go.SetActive(true);
+        GameObject go=UnityEngine.Object.Instantiate(Inist);
+        go.SetActive(true);
        
-        Go.GetComponent<SetRankInfo>().SetInfo(gameRankUserInfo);
-        Go.transform.SetParent(Content);
+        go.GetComponent<SetRankInfo>().SetInfo(gameRankUserInfo);
+        go.transform.SetParent(Content);
         // Scale is reset after reparenting so the clone keeps unit scale under Content.
-        Go.transform.localScale=Vector3.one;
+        go.transform.localScale=Vector3.one;
         
-        GoList.Add(Go);
+        GoList.Add(go);
     }
 
     /// <summary>
@@ -71,10 +71,10 @@ public  class ListView:UGUIPanel
         // The self row is built from separate rank id, user info and score lookups instead of the
         // list.
         gameRankUserInfo.rank_id = GameRank.GetSelfRankId();
-        GameUserInfo U =  GameRank.GetSelfInfo(); 
+        GameUserInfo selfInfo =  GameRank.GetSelfInfo(); 
         gameRankUserInfo.score=LyGameRank.getSelfRankScore(AppConst.mode_id, AppConst.rank_mode);
-        gameRankUserInfo.user_name = U.user_name;
-        gameRankUserInfo.head_id = U.head_id;
+        gameRankUserInfo.user_name = selfInfo.user_name;
+        gameRankUserInfo.head_id = selfInfo.head_id;
         
        
         SelfSetRankInfo.SetInfo(gameRankUserInfo);

@@ -79,8 +79,8 @@ public class LoadingController : MVVMController<LoadingController>
     //还可以这样控制
     public void ChangLoadingProgress(float value)
     {
-        LoadingViewModel m_View = this[(int) VM.LoadingViewModel] as LoadingViewModel;
-        m_View.ChangeSliderValue(value);
+        LoadingViewModel vm = this[(int) VM.LoadingViewModel] as LoadingViewModel;
+        vm.ChangeSliderValue(value);
     }
 
 }

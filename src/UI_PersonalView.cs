@@ -157,8 +157,8 @@ public class PersonalController : MVVMController<PersonalController>
     /// </summary>
     public void ChangeSlider(float value)
     {
-        PersonalViewModel m_View = (PersonalViewModel)this[(int) VM.PersonalViewModel];
-        m_View.Progress_Slider.Value = value;
+        PersonalViewModel vm = (PersonalViewModel)this[(int) VM.PersonalViewModel];
+        vm.Progress_Slider.Value = value;
     }
     
     /// <summary>

@@ -179,7 +179,7 @@ namespace BlackHole.Classic
                 holeDatas.Add(AllPlayers[i].HoleData);
             }
 
-            HoleData TC;
+            HoleData temp;
             // Bubble sort by total score, highest first; ties keep their relative order.
             for (int i = 0; i < holeDatas.Count - 1; i++)
             {
@@ -187,9 +187,9 @@ namespace BlackHole.Classic
                 {
                     if (holeDatas[j].CurrentScore_Total < holeDatas[j + 1].CurrentScore_Total)
                     {
-                        TC = holeDatas[j];
+                        temp = holeDatas[j];
                         holeDatas[j] = holeDatas[j + 1];
-                        holeDatas[j + 1] = TC;
+                        holeDatas[j + 1] = temp;
                     }
                 }
             }

@@ -54,16 +54,16 @@ namespace BlackHole.Classic
         {
             // Sorts dataList in place; it holds the same HoleData objects, so live score changes
             // show up every frame.
-            HoleData TC;
+            HoleData temp;
             for (int i = 0; i < dataList.Count - 1; i++)
             {
                 for (int j = 0; j < dataList.Count - 1 - i; j++)
                 {
                     if (dataList[j].CurrentScore_Total < dataList[j + 1].CurrentScore_Total)
                     {
-                        TC = dataList[j];
+                        temp = dataList[j];
                         dataList[j] = dataList[j + 1];
-                        dataList[j + 1] = TC;
+                        dataList[j + 1] = temp;
                     }
                 }
             }

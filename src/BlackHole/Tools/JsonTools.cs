@@ -29,9 +29,9 @@ namespace BlackHole.Tools
                 TextAsset res = UnityEngine.Resources.Load<TextAsset>(string.Format(AppConst.jsonFilePath, name));
                 // A missing resource makes res null, so this line throws and nothing is added to
                 // the cache.
-                string string2 = res.text;
-                jsonDic.Add(name, string2);
-                return string2;
+                string jsonText = res.text;
+                jsonDic.Add(name, jsonText);
+                return jsonText;
             }
             return null;
         }
@@ -90,8 +90,8 @@ namespace BlackHole.Tools
             for (int i = 0; i < strKey.Length; i++)
             {
                 // Each entry is re-serialised to JSON and mapped to T.
-                T t1 = JsonMapper.ToObject<T>(data[strKey[i]].ToJson());
-                outValue.Add(strKey[i], t1);
+                T row = JsonMapper.ToObject<T>(data[strKey[i]].ToJson());
+                outValue.Add(strKey[i], row);
             }
             return outValue;
         }
